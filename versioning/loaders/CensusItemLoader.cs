@@ -8,7 +8,6 @@ namespace com.garrarel.snowstorm.versioning.loaders
   using com.garrarel.snowstorm.versioning.census;
 
   public class CensusItemLoader<T>
-  where T : class
   {
     private readonly ushort m_parallelism;
     private readonly string m_type;
