@@ -5,8 +5,6 @@ namespace com.garrarel.snowstorm.template
 {
   using allalor.common.caching;
 
-  using com.garrarel.snowstorm.versioning.census;
-
   public class TemplateCache
   {
     /// <summary>
@@ -27,9 +25,6 @@ namespace com.garrarel.snowstorm.template
       TemplatesByTypeSecondaryKey = Cache.AddSecondaryKey(t => t.GetType());
       // Keyed by the class directly below Template; for B : A : Template the key is A.
       TemplatesByBaseTypeSecondaryKey = Cache.AddSecondaryKey<System.Type>(TemplateUtils.GetBaseTemplateType<Template>);
-
-      IEnumerable<Template> templatesOpen = new List<Template>().Intersect(new List<Template>());
-      IEnumerable<CensusItem> censusItemsOpen = new List<CensusItem>().Intersect(new List<CensusItem>());
     }
 
     // *********************************************************** Properties ************************************************************
