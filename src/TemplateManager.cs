@@ -1,6 +1,5 @@
 namespace com.garrarel.snowstorm.template
 {
-  using allalor.common.log;
   using allalor.common.patterns;
 
   public sealed class TemplateManager : Singleton<TemplateManager>
